@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class BulletScript : MonoBehaviour {
+	public float speed = 10;
+	public Rigidbody2D rocket;
+	public Renderer flash;
+
+	// Use this for initialization
+	void Start () {
+		#pragma warning disable
+		flash.GetComponent<Renderer> ().enabled = false;
+		#pragma warning restore
+	}
+	public void FireRocket () {
+		// The rocket goes along this object's local right axis, so rotating the gun aims it.
+		Rigidbody2D rk = Instantiate (rocket, transform.position, transform.rotation) as Rigidbody2D;
+		rk.velocity = transform.right*speed;
+	}
+	void FixedUpdate () {
+		if (Input.GetButtonDown ("Fire1")) {
+			FireRocket();
+			#pragma warning disable
+			// The flash renderer is on only in the update where Fire1 was pressed, and off
+			// otherwise.
+			flash.GetComponent<Renderer> ().enabled = true;
+			#pragma warning restore
+		} else {
+			#pragma warning disable
+			flash.GetComponent<Renderer> ().enabled = false;
+			#pragma warning restore
+		}
+	}
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.Collections;
+
+public class ResumePause : MonoBehaviour {
+	GameObject target1;
+	GameObject target2;
+	GameObject target3;
+	GameObject target4;
+	
+	public bool isNoTarget;
+	public GameObject testObject;
+	public GameObject testObject1;
+	public Sprite DownClick;
+	public Sprite UpClick;
+	
+	// Use this for initialization
+	IEnumerator Start () {
+		// The lookups wait 0.1 s and run only if isNoTarget is set; otherwise the targets stay
+		// null.
+		yield return new WaitForSeconds(0.1f);
+		if (isNoTarget) {
+			target1 = GameObject.FindWithTag ("Shell");
+			target2 = GameObject.FindWithTag ("Bullet");
+			target3 = GameObject.FindWithTag ("Muzzle");
+			target4 = GameObject.FindWithTag ("Player");
+		}
+	}
+	
+	void OnMouseDown (){
+		GetComponent<SpriteRenderer>().sprite = DownClick;
+	}
+	void OnMouseUp () {
+		GetComponent<SpriteRenderer>().sprite = UpClick;
+
+		// Clearing PauseMenu's flag makes its next press pause the game again.
+		testObject.GetComponent<PauseMenu>().isPause = false;
+		Time.timeScale = 1;
+		// Brings the tagged objects and the player's audio back, then hides testObject1.
+		target1.SetActive (true);
+		target2.SetActive (true);
+		target3.SetActive (true);
+		target4.GetComponent<AudioSource>().enabled = true;
+		
+		testObject1.SetActive (false);
+	}
+}

@@ -16,6 +16,7 @@ public class Deleter : MonoBehaviour {
 		Destroy(CarSpawn, 0.1f);
 		CarEnab = GameObject.Find ("CarEnabler");
 		Destroy(CarEnab, 0.1f);
+		This = gameObject;
 		Destroy(This, 0.1f);
 	}
 }

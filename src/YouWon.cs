@@ -57,7 +57,7 @@ public class YouWon : MonoBehaviour {
 
 	void SetStars(int per)
 	{
-		// Above 80 gives three stars, 51–80 gives two, and 50 or less gives one.
+		// Above 80 gives three stars, 51–80 gives two, 20–50 gives one, and under 20 gives none.
 		if (per > 80) {
 			Debug.Log ("3 Stars");
 			is3star = true;
@@ -79,7 +79,7 @@ public class YouWon : MonoBehaviour {
 			
 			NewAdmob.Admob.ShowInterstitial ();
 			
-		} else if (per <= 50) {
+		} else if (per <= 50 && per >= 20) {
 			Debug.Log ("1 Stars");
 			is3star = false;
 			is2star = false;

@@ -1,0 +1,50 @@
+// Plays one run from the menu with scripted input and prints what happens.
+using System;
+using System.Linq;
+using NewAdmob;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program {
+	static void Main () {
+		Scenes.Open (0);
+		Engine.Run (0.1f);
+		Console.WriteLine ("Menu: banner " + Admob.bannerUnit + ", interstitial " + Admob.interstitialUnit);
+		Scenes.Tap (GameObject.Find ("Play"));
+		Engine.Run (0.1f);
+		var selection = GameObject.Find ("LevelSelection").GetComponent<LevelSelection> ();
+		Console.WriteLine ("Play tapped; level selection: " + Levels (selection));
+		selection.Load ("1");
+		Engine.Run (0.2f);
+		Console.WriteLine ("Loaded " + Application.scenes[Application.loadedLevel]);
+
+		var car = GameObject.FindWithTag ("Player");
+		Input.Press (KeyCode.W);
+		Engine.Run (1);
+		Input.Release (KeyCode.W);
+		Console.WriteLine ("Drove with W for 1 s: x = " + car.transform.position.x + ", speed " + car.GetComponent<Rigidbody2D> ().velocity.magnitude);
+		Input.mousePosition = Camera.main.WorldToScreenPoint (GameObject.Find ("Crate").transform.position);
+		Engine.Frame ();
+		Input.Press ("Fire1");
+		Engine.Frame ();
+		Input.Release ("Fire1");
+		Console.WriteLine ("Fired at the crate: gun angle " + GameObject.Find ("Shell").transform.eulerAngles.z + ", muzzle flash " + GameObject.Find ("Muzzle").GetComponent<SpriteRenderer> ().enabled);
+		Engine.Run (4);
+		Console.WriteLine ("Coins: " + GameObject.Find ("CoinCounter").GetComponent<Text> ().text + "; crate " + (GameObject.Find ("Crate") ? "standing" : "broken"));
+		Engine.Run (3);
+		Console.WriteLine ("Finish crossed: star menu " + GameObject.Find ("StarMenu").activeSelf + ", stars " + new[] { "Star1", "Star2", "Star3" }.Count (s => GameObject.Find (s))
+			+ "; saved L1 = " + PlayerPrefs.GetInt ("L1") + ", L2 = " + PlayerPrefs.GetInt ("L2") + ", coins " + PlayerPrefs.GetInt ("ThisLevelCoins"));
+
+		Engine.Run (2);
+		Scenes.Tap (GameObject.Find ("Back"));
+		Engine.Run (0.1f);
+		Console.WriteLine ("Back in the menu: interstitials shown " + Admob.interstitialsShown);
+		Scenes.Tap (GameObject.Find ("Play"));
+		Engine.Run (0.1f);
+		Console.WriteLine ("Level selection: " + Levels (GameObject.Find ("LevelSelection").GetComponent<LevelSelection> ()));
+	}
+
+	static string Levels (LevelSelection selection) {
+		return string.Join (", ", selection.levels.Skip (1).Select ((image, i) => "L" + (i + 1) + " " + image.sprite.name));
+	}
+}

@@ -16,8 +16,9 @@ public class BulletScript : MonoBehaviour {
 		Rigidbody2D rk = Instantiate (rocket, transform.position, transform.rotation) as Rigidbody2D;
 		rk.velocity = transform.right*speed;
 	}
-	void FixedUpdate () {
-		if (Input.GetButtonDown ("Fire1")) {
+	void Update () {
+		// Read each frame, so a press is neither missed nor read twice; a frozen game fires nothing.
+		if (Input.GetButtonDown ("Fire1") && Time.timeScale > 0) {
 			FireRocket();
 			#pragma warning disable
 			// The flash renderer is on only in the update where Fire1 was pressed, and off

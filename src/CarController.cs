@@ -32,8 +32,8 @@ public class CarController : MonoBehaviour {
 		}
 		// The ray goes straight down from the raycast point and is distToGround long.
 		RaycastHit2D hit = Physics2D.Raycast(raycast.position, -Vector2.up, distToGround);
-		// Negative when the hit point lies below the car's pivot.
-		distance = hit.point.y - transform.position.y;
+		// Negative when the hit point lies below the car's pivot; 0 when the ray hits nothing.
+		distance = hit.collider != null ? hit.point.y - transform.position.y : 0f;
 		// The car's local right axis in world space drives the car and also shows whether it has
 		// flipped.
 		trigfunction = car.TransformDirection(Vector3.right);
@@ -65,7 +65,7 @@ public class CarController : MonoBehaviour {
 				
 				
 			}
-			else {
+			else if (!Input.GetKey(KeyCode.S)) {
 				Camera.main.orthographicSize = Mathf.Lerp (Camera.main.orthographicSize, normal, Time.deltaTime * smooth);
 			}
 			
@@ -73,7 +73,7 @@ public class CarController : MonoBehaviour {
 				GetComponent<Rigidbody2D>().AddForce (force*-reverse);
 				Camera.main.orthographicSize = Mathf.Lerp (Camera.main.orthographicSize, zoom, Time.deltaTime * smooth);
 			}
-			else {
+			else if (!Input.GetKey(KeyCode.W)) {
 				Camera.main.orthographicSize = Mathf.Lerp (Camera.main.orthographicSize, normal, Time.deltaTime * smooth);
 			}
 		}

@@ -35,11 +35,13 @@ public class ResumePause : MonoBehaviour {
 		// Clearing PauseMenu's flag makes its next press pause the game again.
 		testObject.GetComponent<PauseMenu>().isPause = false;
 		Time.timeScale = 1;
-		// Brings the tagged objects and the player's audio back, then hides testObject1.
-		target1.SetActive (true);
-		target2.SetActive (true);
-		target3.SetActive (true);
-		target4.GetComponent<AudioSource>().enabled = true;
+		// Brings the tagged objects and the player's audio back when they were looked up, then hides testObject1.
+		if (isNoTarget) {
+			target1.SetActive (true);
+			target2.SetActive (true);
+			target3.SetActive (true);
+			target4.GetComponent<AudioSource>().enabled = true;
+		}
 		
 		testObject1.SetActive (false);
 	}

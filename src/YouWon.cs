@@ -103,24 +103,26 @@ public class YouWon : MonoBehaviour {
 		}
 		// The key matches LevelSelection's Ln keys, and its value is the star count.
 		string myline = "L" + Application.loadedLevel.ToString();
+		// A better earlier result stays; 4 marks a locked level and counts as none.
+		int best = PlayerPrefs.GetInt(myline) % 4;
 		if(is1star)
-		{ PlayerPrefs.SetInt(myline, 1);
-			// Any star count also writes 0 into the next level's key.
+		{ PlayerPrefs.SetInt(myline, Mathf.Max(1, best));
+			// Any star count also opens the next level.
 			UnloackNext(Application.loadedLevel);
 		}
 		else if(is2star)
 		{
-			PlayerPrefs.SetInt(myline, 2);
+			PlayerPrefs.SetInt(myline, Mathf.Max(2, best));
 			UnloackNext(Application.loadedLevel);
 		}
 		else if(is3star)
 		{
 			UnloackNext(Application.loadedLevel);
-			PlayerPrefs.SetInt(myline, 3);
+			PlayerPrefs.SetInt(myline, Mathf.Max(3, best));
 			
 		}
 		else{
-			PlayerPrefs.SetInt(myline, 0);
+			PlayerPrefs.SetInt(myline, best);
 		}
 		
 	}
@@ -130,8 +132,8 @@ public class YouWon : MonoBehaviour {
 		int cn2 = cn + 1;
 		string myline = "L" + cn2.ToString();
 		
-		// 0 is the same value LevelSelection gives L1 on first run.
-		PlayerPrefs.SetInt(myline, 0);
+		// A locked 4 becomes 0, the same value LevelSelection gives L1 on first run; stars earned there stay.
+		PlayerPrefs.SetInt(myline, PlayerPrefs.GetInt(myline) % 4);
 	}
 	
 	public void TimeUp () {

@@ -115,11 +115,12 @@ public class GameTests {
 	}
 
 	[Theory]
-	[InlineData (KeyCode.A, 1)]
-	[InlineData (KeyCode.D, -1)]
-	public void InTheAirADTurnTheCarAndWDoesNotPush (KeyCode key, int sign) {
+	[InlineData (KeyCode.A, 1, 0)]
+	[InlineData (KeyCode.D, -1, 0)]
+	[InlineData (KeyCode.A, 1, 5)]
+	public void InTheAirADTurnTheCarAndWDoesNotPush (KeyCode key, int sign, float height) {
 		Level ();
-		Car.transform.position = new Vector3 (-5, 0);
+		Car.transform.position = new Vector3 (-5, height);
 		Input.Press (key);
 		Input.Press (KeyCode.W);
 		Engine.Run (0.1f);
@@ -325,9 +326,26 @@ public class GameTests {
 		Assert.Equal (0, Time.timeScale);
 	}
 
-	[Fact]
-	public void PauseButtonTogglesPauseAndResumeRestoresTheGame () {
+	[Theory]
+	[InlineData (10)]
+	[InlineData (8)]
+	public void ReplayingALevelKeepsItsBestStarsAndTheNextLevelsStars (int coins) {
 		Level ();
+		PlayerPrefs.SetInt ("L1", 2);
+		PlayerPrefs.SetInt ("L2", 3);
+		Find ("CoinCounter").GetComponent<CoinCounter> ().totalCoins = coins;
+		Car.transform.position = Find ("Finish").transform.position;
+		Engine.Frame ();
+		Assert.Equal ((2, 3), (PlayerPrefs.GetInt ("L1"), PlayerPrefs.GetInt ("L2")));
+	}
+
+	[Theory]
+	[InlineData (true)]
+	[InlineData (false)]
+	public void PauseButtonTogglesPauseAndResumeRestoresTheGame (bool lookups) {
+		Scenes.Open (1);
+		Find ("Resume").GetComponent<ResumePause> ().isNoTarget = lookups;
+		Engine.Run (0.2f);
 		var pause = Find ("PauseButton");
 		var panel = pause.GetComponent<PauseMenu> ().testObject;
 		Scenes.Tap (pause);
@@ -341,9 +359,9 @@ public class GameTests {
 		Scenes.Tap (Find ("Resume"));
 		Assert.False (pause.GetComponent<PauseMenu> ().isPause);
 		Assert.Equal ((1f, false), (Time.timeScale, panel.activeSelf));
-		Assert.NotNull (Find ("Shell"));
-		Assert.NotNull (Find ("Muzzle"));
-		Assert.True (Car.GetComponent<AudioSource> ().enabled);
+		Assert.Equal (lookups, Find ("Shell") != null);
+		Assert.Equal (lookups, Find ("Muzzle") != null);
+		Assert.Equal (lookups, Car.GetComponent<AudioSource> ().enabled);
 	}
 
 	[Theory]

@@ -76,6 +76,7 @@ namespace UnityEngine {
 
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp (t, 0, 1); }
 		public static float Clamp (float value, float min, float max) { return Math.Max (min, Math.Min (max, value)); }
+		public static int Max (int a, int b) { return Math.Max (a, b); }
 		public static int RoundToInt (float f) { return (int)Math.Round (f); }
 		public static float Atan2 (float y, float x) { return MathF.Atan2 (y, x); }
 	}

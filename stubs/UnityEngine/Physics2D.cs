@@ -19,6 +19,7 @@ namespace UnityEngine {
 
 	public struct RaycastHit2D {
 		public Vector2 point;
+		public Collider2D collider;
 	}
 
 	// Mass and inertia are 1.
@@ -44,7 +45,7 @@ namespace UnityEngine {
 			ignored.Add ((b, a));
 		}
 
-		// Nothing hit gives a default hit, whose point is (0,0).
+		// Nothing hit gives a default hit: no collider, point (0,0).
 		public static RaycastHit2D Raycast (Vector2 origin, Vector2 direction, float distance) {
 			var hit = new RaycastHit2D ();
 			direction = direction.normalized;
@@ -53,6 +54,7 @@ namespace UnityEngine {
 				if (Slab (origin.x, direction.x, c.min.x, c.max.x, ref near, ref far) && Slab (origin.y, direction.y, c.min.y, c.max.y, ref near, ref far)) {
 					distance = near;
 					hit.point = origin + direction * near;
+				hit.collider = c;
 				}
 			}
 			return hit;

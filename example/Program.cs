@@ -23,6 +23,10 @@ public static class Program {
 		Engine.Run (1);
 		Input.Release (KeyCode.W);
 		Console.WriteLine ("Drove with W for 1 s: x = " + car.transform.position.x + ", speed " + car.GetComponent<Rigidbody2D> ().velocity.magnitude);
+		Scenes.Tap (GameObject.Find ("PauseButton"));
+		Console.WriteLine ("Paused: time scale " + Time.timeScale + ", pause panel " + (GameObject.Find ("PausePanel") != null));
+		Scenes.Tap (GameObject.Find ("Resume"));
+		Console.WriteLine ("Resumed: time scale " + Time.timeScale + ", pause panel " + (GameObject.Find ("PausePanel") != null));
 		Input.mousePosition = Camera.main.WorldToScreenPoint (GameObject.Find ("Crate").transform.position);
 		Engine.Frame ();
 		Input.Press ("Fire1");
@@ -42,6 +46,18 @@ public static class Program {
 		Scenes.Tap (GameObject.Find ("Play"));
 		Engine.Run (0.1f);
 		Console.WriteLine ("Level selection: " + Levels (GameObject.Find ("LevelSelection").GetComponent<LevelSelection> ()));
+
+		GameObject.Find ("LevelSelection").GetComponent<LevelSelection> ().Load ("1");
+		Engine.Run (0.2f);
+		car = GameObject.FindWithTag ("Player");
+		car.transform.position = new Vector3 (0, 5);
+		Input.Press (KeyCode.W);
+		Input.Press (KeyCode.A);
+		Engine.Run (0.2f);
+		Console.WriteLine ("Level 1 again, lifted to y = 5 with W and A held: turned to " + car.transform.eulerAngles.z + ", x speed " + car.GetComponent<Rigidbody2D> ().velocity.x);
+		car.transform.position = GameObject.Find ("Finish").transform.position;
+		Engine.Frame ();
+		Console.WriteLine ("Put at the finish with no coins: stars " + new[] { "Star1", "Star2", "Star3" }.Count (s => GameObject.Find (s)) + "; saved L1 = " + PlayerPrefs.GetInt ("L1") + ", L2 = " + PlayerPrefs.GetInt ("L2"));
 	}
 
 	static string Levels (LevelSelection selection) {

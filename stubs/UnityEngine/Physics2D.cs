@@ -54,7 +54,7 @@ namespace UnityEngine {
 				if (Slab (origin.x, direction.x, c.min.x, c.max.x, ref near, ref far) && Slab (origin.y, direction.y, c.min.y, c.max.y, ref near, ref far)) {
 					distance = near;
 					hit.point = origin + direction * near;
-				hit.collider = c;
+					hit.collider = c;
 				}
 			}
 			return hit;

@@ -2,10 +2,10 @@ using UnityEngine;
 using System.Collections;
 
 public class PauseMenu : MonoBehaviour {
-	GameObject target1;
-	GameObject target2;
-	GameObject target3;
-	GameObject target4;
+	GameObject shell;
+	GameObject bullet;
+	GameObject muzzle;
+	GameObject player;
 	
 	public bool isNoTarget;
 	public GameObject testObject;
@@ -19,7 +19,7 @@ public class PauseMenu : MonoBehaviour {
 		// The Player lookup waits 0.1 s and runs only if isNoTarget is set.
 		yield return new WaitForSeconds(0.1f);
 		if (isNoTarget) {
-			target4 = GameObject.FindWithTag ("Player");
+			player = GameObject.FindWithTag ("Player");
 		}
 	}
 	

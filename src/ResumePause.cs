@@ -2,10 +2,10 @@ using UnityEngine;
 using System.Collections;
 
 public class ResumePause : MonoBehaviour {
-	GameObject target1;
-	GameObject target2;
-	GameObject target3;
-	GameObject target4;
+	GameObject shell;
+	GameObject bullet;
+	GameObject muzzle;
+	GameObject player;
 	
 	public bool isNoTarget;
 	public GameObject testObject;
@@ -19,10 +19,10 @@ public class ResumePause : MonoBehaviour {
 		// null.
 		yield return new WaitForSeconds(0.1f);
 		if (isNoTarget) {
-			target1 = GameObject.FindWithTag ("Shell");
-			target2 = GameObject.FindWithTag ("Bullet");
-			target3 = GameObject.FindWithTag ("Muzzle");
-			target4 = GameObject.FindWithTag ("Player");
+			shell = GameObject.FindWithTag ("Shell");
+			bullet = GameObject.FindWithTag ("Bullet");
+			muzzle = GameObject.FindWithTag ("Muzzle");
+			player = GameObject.FindWithTag ("Player");
 		}
 	}
 	
@@ -37,10 +37,10 @@ public class ResumePause : MonoBehaviour {
 		Time.timeScale = 1;
 		// Brings the tagged objects and the player's audio back when they were looked up, then hides testObject1.
 		if (isNoTarget) {
-			target1.SetActive (true);
-			target2.SetActive (true);
-			target3.SetActive (true);
-			target4.GetComponent<AudioSource>().enabled = true;
+			shell.SetActive (true);
+			bullet.SetActive (true);
+			muzzle.SetActive (true);
+			player.GetComponent<AudioSource>().enabled = true;
 		}
 		
 		testObject1.SetActive (false);

@@ -2,21 +2,19 @@ using UnityEngine;
 
 public class Deleter : MonoBehaviour {
 
-	GameObject VehicleSel;
-	GameObject CarSpawn;
-	GameObject CarEnab;
-	GameObject This;
+	GameObject levelSelector;
+	GameObject carSpawner;
+	GameObject carEnabler;
 
 	// Use this for initialization
 	void Start () {
 		// Menu objects found by name are destroyed 0.1 s after this starts.
-		VehicleSel = GameObject.Find("LevelSelector");
-		Destroy(VehicleSel, 0.1f);
-		CarSpawn = GameObject.Find("CarSpawner");
-		Destroy(CarSpawn, 0.1f);
-		CarEnab = GameObject.Find ("CarEnabler");
-		Destroy(CarEnab, 0.1f);
-		This = gameObject;
-		Destroy(This, 0.1f);
+		levelSelector = GameObject.Find("LevelSelector");
+		Destroy(levelSelector, 0.1f);
+		carSpawner = GameObject.Find("CarSpawner");
+		Destroy(carSpawner, 0.1f);
+		carEnabler = GameObject.Find ("CarEnabler");
+		Destroy(carEnabler, 0.1f);
+		Destroy(gameObject, 0.1f);
 	}
 }

@@ -37,7 +37,7 @@ public class LevelSelection : MonoBehaviour {
 		
 	}
 	
-	public void Load (string go){
-		Application.LoadLevel("Level" + go);
+	public void Load (string level){
+		Application.LoadLevel("Level" + level);
 	}	
 }

@@ -102,38 +102,38 @@ public class YouWon : MonoBehaviour {
 			
 		}
 		// The key matches LevelSelection's Ln keys, and its value is the star count.
-		string myline = "L" + Application.loadedLevel.ToString();
+		string levelKey = "L" + Application.loadedLevel.ToString();
 		// A better earlier result stays; 4 marks a locked level and counts as none.
-		int best = PlayerPrefs.GetInt(myline) % 4;
+		int best = PlayerPrefs.GetInt(levelKey) % 4;
 		if(is1star)
-		{ PlayerPrefs.SetInt(myline, Mathf.Max(1, best));
+		{ PlayerPrefs.SetInt(levelKey, Mathf.Max(1, best));
 			// Any star count also opens the next level.
-			UnloackNext(Application.loadedLevel);
+			UnlockNext(Application.loadedLevel);
 		}
 		else if(is2star)
 		{
-			PlayerPrefs.SetInt(myline, Mathf.Max(2, best));
-			UnloackNext(Application.loadedLevel);
+			PlayerPrefs.SetInt(levelKey, Mathf.Max(2, best));
+			UnlockNext(Application.loadedLevel);
 		}
 		else if(is3star)
 		{
-			UnloackNext(Application.loadedLevel);
-			PlayerPrefs.SetInt(myline, Mathf.Max(3, best));
+			UnlockNext(Application.loadedLevel);
+			PlayerPrefs.SetInt(levelKey, Mathf.Max(3, best));
 			
 		}
 		else{
-			PlayerPrefs.SetInt(myline, best);
+			PlayerPrefs.SetInt(levelKey, best);
 		}
 		
 	}
 	
-	public void UnloackNext(int cn)
+	public void UnlockNext(int level)
 	{
-		int cn2 = cn + 1;
-		string myline = "L" + cn2.ToString();
+		int next = level + 1;
+		string levelKey = "L" + next.ToString();
 		
 		// A locked 4 becomes 0, the same value LevelSelection gives L1 on first run; stars earned there stay.
-		PlayerPrefs.SetInt(myline, PlayerPrefs.GetInt(myline) % 4);
+		PlayerPrefs.SetInt(levelKey, PlayerPrefs.GetInt(levelKey) % 4);
 	}
 	
 	public void TimeUp () {

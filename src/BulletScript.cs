@@ -7,9 +7,7 @@ public class BulletScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		#pragma warning disable
 		flash.GetComponent<Renderer> ().enabled = false;
-		#pragma warning restore
 	}
 	public void FireRocket () {
 		// The rocket goes along this object's local right axis, so rotating the gun aims it.
@@ -20,15 +18,11 @@ public class BulletScript : MonoBehaviour {
 		// Read each frame, so a press is neither missed nor read twice; a frozen game fires nothing.
 		if (Input.GetButtonDown ("Fire1") && Time.timeScale > 0) {
 			FireRocket();
-			#pragma warning disable
 			// The flash renderer is on only in the update where Fire1 was pressed, and off
 			// otherwise.
 			flash.GetComponent<Renderer> ().enabled = true;
-			#pragma warning restore
 		} else {
-			#pragma warning disable
 			flash.GetComponent<Renderer> ().enabled = false;
-			#pragma warning restore
 		}
 	}
 }

@@ -28,7 +28,7 @@ public class Damage : MonoBehaviour {
 		if (col.tag == "Terrain") {
 			print("Car Dead");
 			//Disable Crtl
-			((CarController)transform.parent.GetComponent<CarController>()).enabled = false;
+			transform.parent.GetComponent<CarController>().enabled = false;
 			//Show PS
 			ps.SetActive(true);
 			StartCoroutine(Finish());

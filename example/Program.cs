@@ -36,7 +36,7 @@ public static class Program {
 		Engine.Run (4);
 		Console.WriteLine ("Coins: " + GameObject.Find ("CoinCounter").GetComponent<Text> ().text + "; crate " + (GameObject.Find ("Crate") ? "standing" : "broken"));
 		Engine.Run (3);
-		Console.WriteLine ("Finish crossed: star menu " + GameObject.Find ("StarMenu").activeSelf + ", stars " + new[] { "Star1", "Star2", "Star3" }.Count (s => GameObject.Find (s))
+		Console.WriteLine ("Finish crossed: star menu " + GameObject.Find ("StarMenu").activeSelf + ", stars " + Stars ()
 			+ "; saved L1 = " + PlayerPrefs.GetInt ("L1") + ", L2 = " + PlayerPrefs.GetInt ("L2") + ", coins " + PlayerPrefs.GetInt ("ThisLevelCoins"));
 
 		Engine.Run (2);
@@ -45,9 +45,10 @@ public static class Program {
 		Console.WriteLine ("Back in the menu: interstitials shown " + Admob.interstitialsShown);
 		Scenes.Tap (GameObject.Find ("Play"));
 		Engine.Run (0.1f);
-		Console.WriteLine ("Level selection: " + Levels (GameObject.Find ("LevelSelection").GetComponent<LevelSelection> ()));
+		selection = GameObject.Find ("LevelSelection").GetComponent<LevelSelection> ();
+		Console.WriteLine ("Level selection: " + Levels (selection));
 
-		GameObject.Find ("LevelSelection").GetComponent<LevelSelection> ().Load ("1");
+		selection.Load ("1");
 		Engine.Run (0.2f);
 		car = GameObject.FindWithTag ("Player");
 		car.transform.position = new Vector3 (0, 5);
@@ -57,7 +58,11 @@ public static class Program {
 		Console.WriteLine ("Level 1 again, lifted to y = 5 with W and A held: turned to " + car.transform.eulerAngles.z + ", x speed " + car.GetComponent<Rigidbody2D> ().velocity.x);
 		car.transform.position = GameObject.Find ("Finish").transform.position;
 		Engine.Frame ();
-		Console.WriteLine ("Put at the finish with no coins: stars " + new[] { "Star1", "Star2", "Star3" }.Count (s => GameObject.Find (s)) + "; saved L1 = " + PlayerPrefs.GetInt ("L1") + ", L2 = " + PlayerPrefs.GetInt ("L2"));
+		Console.WriteLine ("Put at the finish with no coins: stars " + Stars () + "; saved L1 = " + PlayerPrefs.GetInt ("L1") + ", L2 = " + PlayerPrefs.GetInt ("L2"));
+	}
+
+	static int Stars () {
+		return new[] { "Star1", "Star2", "Star3" }.Count (s => GameObject.Find (s));
 	}
 
 	static string Levels (LevelSelection selection) {
